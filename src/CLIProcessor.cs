@@ -139,7 +139,7 @@ namespace xAnime
         {
             #region Get Command Line
             x264 x264Video = new x264(oSettings);
-            aac aacAudio = new aac(oSettings);
+            AacCommandBuilder aacAudio = new AacCommandBuilder(oSettings);
             output outputMuxer = new output(oSettings);
 
             sVideoCMD1 = x264Video.GetCmdApp();

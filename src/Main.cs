@@ -556,7 +556,7 @@ namespace xAnime
             w.WriteString(Convert.ToString(cboFField.SelectedIndex));
             w.WriteEndElement();
             w.WriteStartElement("Resize", "");
-            w.WriteString(cboFResize.SelectedText);
+            w.WriteString(cboFResize.Text);
             w.WriteEndElement();
 
             w.WriteEndElement();

@@ -4,6 +4,15 @@ using System.Windows.Forms;
 namespace xAnime
 {
         /// <summary>
+        /// Container indexes, in the order of the container list.
+        /// </summary>
+        static class AnimeUtility
+        {
+                public const int MP4 = 0;
+                public const int MKV = 1;
+        }
+
+        /// <summary>
         /// Builds the muxer executable path and arguments from the settings once, at construction;
         /// later settings changes are not picked up.
         /// </summary>

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace xAnime
 {
-    static class xAnime
+    static class Program
     {
         /// <summary>
         /// Windows Forms requires a single-threaded apartment on the UI thread.

@@ -99,7 +99,7 @@ namespace xAnime.CLI
 
 
         // エラーストリームへ出力があるたびに呼ばれる
-        private void calcProc_ErrorDataReceived(object sender, DataReceivedEventArgs e)
+        private void calcProc_ErrorDataReceived(object sender, System.Diagnostics.DataReceivedEventArgs e)
         {
 
             // nullが渡されると終了した目印
@@ -138,7 +138,7 @@ namespace xAnime.CLI
 
 
         // 標準ストリームへ出力があるたびに呼ばれる
-        private void calcProc_OutputDataReceived(object sender, DataReceivedEventArgs e)
+        private void calcProc_OutputDataReceived(object sender, System.Diagnostics.DataReceivedEventArgs e)
         {
 
             Notifier.StdOut(e.Data);

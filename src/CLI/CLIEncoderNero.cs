@@ -77,7 +77,7 @@ namespace xAnime.CLI
             Notifier.NotifyCompletion();
         }
 
-        void calcProc_ErrorDataReceived(object sender, DataReceivedEventArgs e)
+        void calcProc_ErrorDataReceived(object sender, System.Diagnostics.DataReceivedEventArgs e)
         {
             // Empty lines and the null sent when the stream closes are ignored.
             if (string.IsNullOrEmpty(e.Data))
@@ -107,7 +107,7 @@ namespace xAnime.CLI
             ShowLogOnToolStrip(e.Data);
         }
 
-        void calcProc_OutputDataReceived(object sender, DataReceivedEventArgs e)
+        void calcProc_OutputDataReceived(object sender, System.Diagnostics.DataReceivedEventArgs e)
         {
             Notifier.StdOut(e.Data);
         }

@@ -1,0 +1,105 @@
+/* Stand-in for the Windows MediaInfo.dll, which can't be had here: a shared library, built under
+ * that file name beside xAnime.exe, that exports the MediaInfo_* functions the program declares.
+ * They take and return UTF-16 strings and hand on to Debian's libmediainfo (MediaInfoA_*, UTF-8). */
+#include <stdlib.h>
+#include <stdint.h>
+#include <stddef.h>
+
+void *MediaInfoA_New(void);
+void MediaInfoA_Delete(void *h);
+size_t MediaInfoA_Open(void *h, const char *file);
+void MediaInfoA_Close(void *h);
+const char *MediaInfoA_Inform(void *h, size_t reserved);
+const char *MediaInfoA_GetI(void *h, int kind, size_t num, size_t param, int info);
+const char *MediaInfoA_Get(void *h, int kind, size_t num, const char *param, int info, int search);
+const char *MediaInfoA_Option(void *h, const char *option, const char *value);
+size_t MediaInfoA_State_Get(void *h);
+size_t MediaInfoA_Count_Get(void *h, int kind, size_t num);
+
+/* UTF-16 to a malloc'd UTF-8 string. */
+static char *to_utf8(const uint16_t *s)
+{
+    size_t n = 0, i = 0;
+    char *out, *p;
+    if (!s) return NULL;
+    while (s[n]) n++;
+    out = p = malloc(n * 3 + 1);
+    for (i = 0; i < n; i++) {
+        uint32_t c = s[i];
+        if (c >= 0xD800 && c < 0xDC00 && i + 1 < n && s[i + 1] >= 0xDC00 && s[i + 1] < 0xE000)
+            c = 0x10000 + ((c - 0xD800) << 10) + (s[++i] - 0xDC00);
+        if (c < 0x80) *p++ = c;
+        else if (c < 0x800) { *p++ = 0xC0 | c >> 6; *p++ = 0x80 | (c & 0x3F); }
+        else if (c < 0x10000) { *p++ = 0xE0 | c >> 12; *p++ = 0x80 | (c >> 6 & 0x3F); *p++ = 0x80 | (c & 0x3F); }
+        else { *p++ = 0xF0 | c >> 18; *p++ = 0x80 | (c >> 12 & 0x3F); *p++ = 0x80 | (c >> 6 & 0x3F); *p++ = 0x80 | (c & 0x3F); }
+    }
+    *p = 0;
+    return out;
+}
+
+/* UTF-8 to a malloc'd UTF-16 string, which the runtime frees after copying. */
+static uint16_t *to_utf16(const char *s)
+{
+    const unsigned char *u = (const unsigned char *)s;
+    size_t n = 0;
+    uint16_t *out, *p;
+    if (!s) s = "";
+    while (u[n]) n++;
+    out = p = malloc((n + 1) * sizeof(uint16_t));
+    while (*u) {
+        uint32_t c = *u++;
+        if (c >= 0xF0) { c = (c & 0x07) << 18; c |= (*u++ & 0x3F) << 12; c |= (*u++ & 0x3F) << 6; c |= *u++ & 0x3F; }
+        else if (c >= 0xE0) { c = (c & 0x0F) << 12; c |= (*u++ & 0x3F) << 6; c |= *u++ & 0x3F; }
+        else if (c >= 0xC0) { c = (c & 0x1F) << 6; c |= *u++ & 0x3F; }
+        if (c >= 0x10000) { c -= 0x10000; *p++ = 0xD800 + (c >> 10); *p++ = 0xDC00 + (c & 0x3FF); }
+        else *p++ = c;
+    }
+    *p = 0;
+    return out;
+}
+
+void *MediaInfo_New(void) { return MediaInfoA_New(); }
+void MediaInfo_Delete(void *h) { MediaInfoA_Delete(h); }
+int MediaInfo_Close(void *h) { MediaInfoA_Close(h); return 0; }
+int MediaInfo_State_Get(void *h) { return (int)MediaInfoA_State_Get(h); }
+
+int MediaInfo_Open(void *h, const uint16_t *file)
+{
+    char *f = to_utf8(file);
+    int r = (int)MediaInfoA_Open(h, f);
+    free(f);
+    return r;
+}
+
+uint16_t *MediaInfo_Inform(void *h, unsigned int reserved)
+{
+    return to_utf16(MediaInfoA_Inform(h, reserved));
+}
+
+uint16_t *MediaInfo_GetI(void *h, unsigned int kind, unsigned int num, unsigned int param, unsigned int info)
+{
+    return to_utf16(MediaInfoA_GetI(h, kind, num, param, info));
+}
+
+uint16_t *MediaInfo_Get(void *h, unsigned int kind, unsigned int num, const uint16_t *param, unsigned int info, unsigned int search)
+{
+    char *p = to_utf8(param);
+    uint16_t *r = to_utf16(MediaInfoA_Get(h, kind, num, p, info, search));
+    free(p);
+    return r;
+}
+
+uint16_t *MediaInfo_Option(void *h, const uint16_t *option, const uint16_t *value)
+{
+    char *o = to_utf8(option), *v = to_utf8(value);
+    uint16_t *r = to_utf16(MediaInfoA_Option(h, o, v));
+    free(o);
+    free(v);
+    return r;
+}
+
+/* A stream number of -1 asks for the count of streams of that kind. */
+int MediaInfo_Count_Get(void *h, unsigned int kind, int num)
+{
+    return (int)MediaInfoA_Count_Get(h, kind, (size_t)(ptrdiff_t)num);
+}
