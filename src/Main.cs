@@ -75,6 +75,7 @@ namespace xAnime
             sysTrayIcon.ShowInSysTray = true;
 
             debugWindow = new DebugForm();
+            this.FormClosing += new FormClosingEventHandler(Main2_FormClosing);
         }
 
 

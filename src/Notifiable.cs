@@ -101,8 +101,12 @@ namespace xAnime
             {
                 this.reverseValue = value;
                 this.Value = (!value);
+                // Lets a binding to ReverseValue follow, as Mono refreshes only the changed property.
+                if (this.ReverseValueChanged != null) { this.ReverseValueChanged(this, null); }
             }
         }
+
+        public event EventHandler ReverseValueChanged;
 
         private bool reverseValue;
 

@@ -1,20 +1,31 @@
 /* Stand-in for the Windows MediaInfo.dll, which can't be had here: a shared library, built under
  * that file name beside xAnime.exe, that exports the MediaInfo_* functions the program declares.
  * They take and return UTF-16 strings and hand on to Debian's libmediainfo (MediaInfoA_*, UTF-8). */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <stdlib.h>
 #include <stdint.h>
 #include <stddef.h>
 
-void *MediaInfoA_New(void);
-void MediaInfoA_Delete(void *h);
-size_t MediaInfoA_Open(void *h, const char *file);
-void MediaInfoA_Close(void *h);
-const char *MediaInfoA_Inform(void *h, size_t reserved);
-const char *MediaInfoA_GetI(void *h, int kind, size_t num, size_t param, int info);
-const char *MediaInfoA_Get(void *h, int kind, size_t num, const char *param, int info, int search);
-const char *MediaInfoA_Option(void *h, const char *option, const char *value);
-size_t MediaInfoA_State_Get(void *h);
-size_t MediaInfoA_Count_Get(void *h, int kind, size_t num);
+/* libmediainfo calls its own MediaInfo_* functions by name: loaded with RTLD_DEEPBIND, those calls
+ * stay inside it instead of reaching the functions of the same names below. */
+static void *lib(const char *name)
+{
+    static void *handle;
+    if (!handle) handle = dlopen("libmediainfo.so.0", RTLD_NOW | RTLD_LOCAL | RTLD_DEEPBIND);
+    return dlsym(handle, name);
+}
+
+#define MediaInfoA_New ((void *(*)(void))lib("MediaInfoA_New"))
+#define MediaInfoA_Delete ((void (*)(void *))lib("MediaInfoA_Delete"))
+#define MediaInfoA_Open ((size_t (*)(void *, const char *))lib("MediaInfoA_Open"))
+#define MediaInfoA_Close ((void (*)(void *))lib("MediaInfoA_Close"))
+#define MediaInfoA_Inform ((const char *(*)(void *, size_t))lib("MediaInfoA_Inform"))
+#define MediaInfoA_GetI ((const char *(*)(void *, int, size_t, size_t, int))lib("MediaInfoA_GetI"))
+#define MediaInfoA_Get ((const char *(*)(void *, int, size_t, const char *, int, int))lib("MediaInfoA_Get"))
+#define MediaInfoA_Option ((const char *(*)(void *, const char *, const char *))lib("MediaInfoA_Option"))
+#define MediaInfoA_State_Get ((size_t (*)(void *))lib("MediaInfoA_State_Get"))
+#define MediaInfoA_Count_Get ((size_t (*)(void *, int, size_t))lib("MediaInfoA_Count_Get"))
 
 /* UTF-16 to a malloc'd UTF-8 string. */
 static char *to_utf8(const uint16_t *s)

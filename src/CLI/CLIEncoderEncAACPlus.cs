@@ -25,7 +25,7 @@ namespace xAnime.CLI
         /// Kill raises this without a null check, so a handler must be attached before Stop is
         /// called.
         /// </summary>
-        public event EncodingFailedOrCanceledDelegate EncodingFailedOrCanceled;
+        public override event EncodingFailedOrCanceledDelegate EncodingFailedOrCanceled;
         public event EncodingCompletedDelegate EncodingCompleted;
 
 

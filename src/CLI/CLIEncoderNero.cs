@@ -17,7 +17,7 @@ namespace xAnime.CLI
     {
         private Process calcProc;
 
-        public event EncodingFailedOrCanceledDelegate EncodingFailedOrCanceled;
+        public override event EncodingFailedOrCanceledDelegate EncodingFailedOrCanceled;
 
         public event EncodingCompletedDelegate EncodingCompleted;
 
