@@ -8,12 +8,18 @@ namespace xAnime.Tests
     public class LanguageTests : Helpers
     {
         [Fact]
-        public void FrenchUiCultureGivesFrenchTextsAndMessages()
+        public void FrenchChosenInOptionsIsUsedByTheNextWindow()
         {
-            CultureInfo previous = Thread.CurrentThread.CurrentUICulture;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-FR");
+            CultureInfo english = new CultureInfo("en-US");
             try
             {
+                Main first = new Main();
+                first.Show();
+                Get<ComboBox>(first, "comboBoxLanguage").SelectedItem = "fr-FR";
+                first.Close();
+                Thread.CurrentThread.CurrentCulture = english;
+                Thread.CurrentThread.CurrentUICulture = english;
+
                 using (Main main = new Main())
                 {
                     Assert.Equal("Fichiers", Get<TabPage>(main, "tabPage1").Text);
@@ -25,7 +31,8 @@ namespace xAnime.Tests
             }
             finally
             {
-                Thread.CurrentThread.CurrentUICulture = previous;
+                Thread.CurrentThread.CurrentCulture = english;
+                Thread.CurrentThread.CurrentUICulture = english;
             }
         }
     }

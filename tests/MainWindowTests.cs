@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -89,6 +90,42 @@ namespace xAnime.Tests
                 Assert.Equal(temp + Path.DirectorySeparatorChar, Get<string>(second, "sTempFolder"));
                 Assert.Equal(new object[] { "/v/one.avi", "/v/two.avs" }, Get<ListBox>(second, "lstFiles").Items.Cast());
                 second.Close();
+            }
+        }
+        [Fact]
+        public void StatusTextOpensTheLogAndRightClickTheDebugWindow()
+        {
+            using (Main main = new Main())
+            {
+                main.Show();
+                Get<ListBox>(main, "lstFiles").Items.Add(folder + "movie.mkv");
+                Click(main, "buttonStart_Click");
+                StatusStrip strip = Get<StatusStrip>(main, "statusStrip2");
+
+                Call(main, "statusStrip2_ItemClicked", strip, new ToolStripItemClickedEventArgs(Get<ToolStripStatusLabel>(main, "toolStripStatusLabel1")));
+                Form log = Application.OpenForms.OfType<Form>().Single(f => f.Text.EndsWith("(Logs)"));
+                Assert.True(log.Visible);
+                Assert.Contains(xAnimeStrings.EncodingFormatNotSupported, log.Controls.OfType<RichTextBox>().Single().Text);
+                log.Close();
+
+                Call(main, "statusStrip2_MouseClick", strip, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                Assert.True(Get<DebugForm>(main, "debugWindow").Visible);
+            }
+        }
+
+        [Fact]
+        public void TrayIconClickBringsBackAHiddenOrMinimizedWindow()
+        {
+            using (Main main = new Main())
+            {
+                main.Show();
+                main.Hide();
+                Click(main, "sysTray_Click");
+                Assert.True(main.Visible);
+
+                main.WindowState = FormWindowState.Minimized;
+                Click(main, "sysTray_Click");
+                Assert.Equal(FormWindowState.Normal, main.WindowState);
             }
         }
     }
