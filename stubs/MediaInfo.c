@@ -1,5 +1,5 @@
 /* Stand-in for the Windows MediaInfo.dll, which can't be had here: a shared library, built under
- * that file name beside xAnime.exe, that exports the MediaInfo_* functions the program declares.
+ * that file name beside xAnime.exe, that exports the MediaInfo_* functions the program calls.
  * They take and return UTF-16 strings and hand on to Debian's libmediainfo (MediaInfoA_*, UTF-8). */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -21,10 +21,6 @@ static void *lib(const char *name)
 #define MediaInfoA_Open ((size_t (*)(void *, const char *))lib("MediaInfoA_Open"))
 #define MediaInfoA_Close ((void (*)(void *))lib("MediaInfoA_Close"))
 #define MediaInfoA_Inform ((const char *(*)(void *, size_t))lib("MediaInfoA_Inform"))
-#define MediaInfoA_GetI ((const char *(*)(void *, int, size_t, size_t, int))lib("MediaInfoA_GetI"))
-#define MediaInfoA_Get ((const char *(*)(void *, int, size_t, const char *, int, int))lib("MediaInfoA_Get"))
-#define MediaInfoA_Option ((const char *(*)(void *, const char *, const char *))lib("MediaInfoA_Option"))
-#define MediaInfoA_State_Get ((size_t (*)(void *))lib("MediaInfoA_State_Get"))
 #define MediaInfoA_Count_Get ((size_t (*)(void *, int, size_t))lib("MediaInfoA_Count_Get"))
 
 /* UTF-16 to a malloc'd UTF-8 string. */
@@ -72,7 +68,6 @@ static uint16_t *to_utf16(const char *s)
 void *MediaInfo_New(void) { return MediaInfoA_New(); }
 void MediaInfo_Delete(void *h) { MediaInfoA_Delete(h); }
 int MediaInfo_Close(void *h) { MediaInfoA_Close(h); return 0; }
-int MediaInfo_State_Get(void *h) { return (int)MediaInfoA_State_Get(h); }
 
 int MediaInfo_Open(void *h, const uint16_t *file)
 {
@@ -85,28 +80,6 @@ int MediaInfo_Open(void *h, const uint16_t *file)
 uint16_t *MediaInfo_Inform(void *h, unsigned int reserved)
 {
     return to_utf16(MediaInfoA_Inform(h, reserved));
-}
-
-uint16_t *MediaInfo_GetI(void *h, unsigned int kind, unsigned int num, unsigned int param, unsigned int info)
-{
-    return to_utf16(MediaInfoA_GetI(h, kind, num, param, info));
-}
-
-uint16_t *MediaInfo_Get(void *h, unsigned int kind, unsigned int num, const uint16_t *param, unsigned int info, unsigned int search)
-{
-    char *p = to_utf8(param);
-    uint16_t *r = to_utf16(MediaInfoA_Get(h, kind, num, p, info, search));
-    free(p);
-    return r;
-}
-
-uint16_t *MediaInfo_Option(void *h, const uint16_t *option, const uint16_t *value)
-{
-    char *o = to_utf8(option), *v = to_utf8(value);
-    uint16_t *r = to_utf16(MediaInfoA_Option(h, o, v));
-    free(o);
-    free(v);
-    return r;
 }
 
 /* A stream number of -1 asks for the count of streams of that kind. */
