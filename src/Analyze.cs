@@ -93,8 +93,9 @@ namespace xAnime
         }
 
         /// <summary>
-        /// Always returns true; a file with zero or several video or audio streams just leaves that
-        /// task's encode flag as it was.
+        /// Returns false when no stream is to be encoded, as for a file MediaInfo cannot open or
+        /// read; a file with zero or several video or audio streams just leaves that task's encode
+        /// flag as it was.
         /// </summary>
         private static bool analyse_avi(ref Settings oSettings)
         {
@@ -133,19 +134,22 @@ namespace xAnime
                 }
             }
             oSettings.tSubtitle.encode = false;
-            // The handle is closed but never passed to MediaInfo_Delete.
             MediaInfo_Close(Handle);
+            MediaInfo_Delete(Handle);
             // Order matters: MakeAvsBoth must run while tVideo.source and tAudio.source still both
             // hold the original path, because it compares them. MakeAvsVideo and MakeAvsAudio then
             // overwrite each source with its script path.
             oSettings = MakeAvsBoth(oSettings);
-            oSettings = MakeAvsVideo(oSettings);
-            oSettings = MakeAvsAudio(oSettings);
-            // These repeat what MakeAvsVideo and MakeAvsAudio already set on the returned
-            // Settings.
+            // A track that is not encoded gets no script.
+            if (oSettings.tVideo.encode)
+                oSettings = MakeAvsVideo(oSettings);
+            if (oSettings.tAudio.encode)
+                oSettings = MakeAvsAudio(oSettings);
+            // For an encoded track these repeat what MakeAvsVideo and MakeAvsAudio already set on
+            // the returned Settings.
             oSettings.tVideo.source = oSettings.source_video_avs;
             oSettings.tAudio.source = oSettings.source_audio_avs;
-            return true;
+            return oSettings.tVideo.encode || oSettings.tAudio.encode;
         }
 
         /// <summary>
@@ -184,10 +188,10 @@ namespace xAnime
             // "640x480" becomes BicubicResize(640,480). A null fResize throws here.
             if (oSettings.fResize != "None" && oSettings.fResize != "")
             {
-                // "Auto" is rewritten to 640x480 before the profile switch, so the later 320x240
-                // default for profile 1 is never reached. This rewrite also persists in the
+                // "Auto" is rewritten to 640x480 before the profile switch, except for profile 1,
+                // which takes its 320x240 default below. This rewrite also persists in the
                 // returned Settings.
-                if (oSettings.fResize == "Auto")
+                if (oSettings.fResize == "Auto" && oSettings.profile != 1)
                 {
                     oSettings.fResize = "640x480";
                 }
@@ -252,7 +256,7 @@ namespace xAnime
                 }
                 if (oSettings.fResize != "None" && oSettings.fResize != "")
                 {
-                    if (oSettings.fResize == "Auto")
+                    if (oSettings.fResize == "Auto" && oSettings.profile != 1)
                     {
                         oSettings.fResize = "640x480";
                     }
@@ -338,7 +342,7 @@ namespace xAnime
             {
                 // If MakeAvsBoth already ran on this Settings, "Auto" was rewritten there, so this
                 // check only matters when called alone.
-                if (oSettings.fResize == "Auto")
+                if (oSettings.fResize == "Auto" && oSettings.profile != 1)
                 {
                     oSettings.fResize = "640x480";
                 }

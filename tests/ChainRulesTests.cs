@@ -41,7 +41,7 @@ namespace xAnime.Tests
             Settings avs = Make(folder + "movie.avs", 1, 2, "Auto");
             new Analyze(ref avs);
             Assert.True(avs.bAnalyzed);
-            Assert.Equal(new[] { "ColorBars()", "# xAnime", "LoadPlugin(\"/app\\avs\\TDeint.dll\")", "TDeint()", "BilinearResize(640,480)" },
+            Assert.Equal(new[] { "ColorBars()", "# xAnime", "LoadPlugin(\"/app\\avs\\TDeint.dll\")", "TDeint()", "BilinearResize(320,240)" },
                 File.ReadAllLines("input.avs"));
             Assert.Equal(folder + "input.avs", avs.tVideo.source);
 
