@@ -1070,13 +1070,22 @@ namespace xAnime
                 }
             }
 
-            // Delete
-            if (e.KeyChar == Keys.Delete.ToString().ToCharArray()[0])
+            // Delete, handed on by lstFiles_KeyDown as the DEL character
+            if (e.KeyChar == (char)127)
             {
-                if (index > 0)
+                if (index >= 0)
                 {
                     lstFiles.Items.RemoveAt(index);
                 }
+            }
+        }
+
+        private void lstFiles_KeyDown(object sender, KeyEventArgs e)
+        {
+            // The Delete key types no character, so KeyPress never sees it.
+            if (e.KeyCode == Keys.Delete)
+            {
+                lstFiles_KeyPress(sender, new KeyPressEventArgs((char)127));
             }
         }
 
