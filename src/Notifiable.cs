@@ -56,11 +56,13 @@ namespace xAnime
 
         public override bool Equals(object obj)
         {
-            return (this.value.Equals(obj));
+            // Another wrapper is compared by the value it holds.
+            Notifiable<T> other = obj as Notifiable<T>;
+            return (object.Equals(this.value, other != null ? other.value : obj));
         }
         public override string ToString()
         {
-            return (this.value.ToString());
+            return (this.value == null ? "" : this.value.ToString());
         }
 
         public override int GetHashCode()
