@@ -60,7 +60,8 @@ namespace xAnime
         private string sMuxParam1;
         
         /// <summary>
-        /// Step 1 (avs2wav) is always skipped, so the chain starts at audio encoding.
+        /// Step 1 (avs2wav) is always skipped, so the chain starts at audio encoding when audio is
+        /// enabled.
         /// </summary>
         bool skipAVS2Wav = true;
         
@@ -98,8 +99,8 @@ namespace xAnime
         }
 
         /// <summary>
-        /// Assigning null to the events with += changes nothing, so the handlers stay attached. The
-        /// canceled event is raised even when no process exists.
+        /// The output and completion handlers are detached. The canceled event is raised even when
+        /// no process exists.
         /// </summary>
         private void Kill()
         {
@@ -108,8 +109,8 @@ namespace xAnime
                 try
                 {
                     isStopping = true;
-                    this.OutputReceived += null;
-                    this.EncodingCompleted += null;
+                    this.OutputReceived = null;
+                    this.EncodingCompleted = null;
                     this.cli.Stop();
                 }
                 catch (Exception e)
@@ -230,6 +231,7 @@ namespace xAnime
         private void cli_EncodingFailedOrCanceled()
         {
             isStopping = true;
+            isRunning = false;
             ShowLogs(xAnimeStrings.EncodingCanceled + " : " + cli.FileName);
             if (this.EncodingFailedOrCanceled != null)
             {
@@ -262,34 +264,33 @@ namespace xAnime
         #region Analysing Methods, Building Process and Parts
 
         /// <summary>
-        /// Steps run only from Start or the Done callback. A step that clears isRunning stops the
-        /// chain without raising completion.
+        /// Steps run only from Start or the Done callback. A disabled track's steps are skipped.
         /// </summary>
         private void DoNextEncodingStep(ref Settings oSettings)
         {
             Application.DoEvents();
-            if (EncodingStepNumber == 1 && skipAVS2Wav == true)
+            if (EncodingStepNumber == 1 && skipAVS2Wav == true && oSettings.tAudio.encode)
             {
                 EncodingStepNumber = 2;
             }
             switch (EncodingStepNumber)
             {
                 case 1:
-                    // When step 1 is skipped, this audio encode check never happens, so step 2
-                    // runs even if audio was not enabled.
+                    // Without audio, the chain goes on with the video steps.
                     if (oSettings.tAudio.encode)
                     {
                         AudioDecode(ref oSettings);
                     }
                     else
                     {
-                        this.isRunning = false;
+                        EncodingStepNumber = 3;
+                        DoNextEncodingStep(ref oSettings);
                     }
                     break;
                 case 2:
                     AudioEncode2pass(ref oSettings);                    
                     break;
-                // If video is not enabled, the chain ends before muxing and cleanup.
+                // If video is not enabled, the chain goes on with muxing and cleanup.
                 case 3:
                     if (oSettings.tVideo.encode)
                     {
@@ -297,7 +298,8 @@ namespace xAnime
                     }
                     else
                     {
-                        this.isRunning = false;
+                        EncodingStepNumber = 5;
+                        DoNextEncodingStep(ref oSettings);
                     }
                     break;
                 case 4:
@@ -454,6 +456,7 @@ namespace xAnime
                     this.Notifier.raiseEvent(s);
                     break;
                 case xAnime.CLI.NotifierEventArgs.EventType.Error:
+                    this.isRunning = false;
                     this.Notifier.raiseEvent(s);
                     break;
                 case xAnime.CLI.NotifierEventArgs.EventType.Display:
@@ -474,7 +477,7 @@ namespace xAnime
 
         /// <summary>
         /// Moves to the next step only if the step's expected file exists. Otherwise the chain
-        /// reports an error and stops without clearing isRunning.
+        /// reports an error and stops.
         /// </summary>
         private void VerifyEncoding(int CurrentCompletedStepNumber)
         {
@@ -488,6 +491,7 @@ namespace xAnime
                     }
                     else
                     {
+                        this.isRunning = false;
                         this.Notifier.NotifyError(xAnimeStrings.ErrorAudio);
                     }
                     break;
@@ -499,6 +503,7 @@ namespace xAnime
                     }
                     else
                     {
+                        this.isRunning = false;
                         this.Notifier.NotifyError(xAnimeStrings.ErrorAudio);
                     }
                     break;
@@ -512,6 +517,7 @@ namespace xAnime
                     }
                     else
                     {
+                        this.isRunning = false;
                         this.Notifier.NotifyError(xAnimeStrings.ErrorVideo);
                     }
                     break;
@@ -523,6 +529,7 @@ namespace xAnime
                     }
                     else
                     {
+                        this.isRunning = false;
                         this.Notifier.NotifyError(xAnimeStrings.ErrorVideo);
                     }
                     break;
@@ -534,6 +541,7 @@ namespace xAnime
                     }
                     else
                     {
+                        this.isRunning = false;
                         this.Notifier.NotifyError(xAnimeStrings.ErrorMuxing);
                     }
                     break;

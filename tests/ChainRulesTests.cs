@@ -169,17 +169,72 @@ namespace xAnime.Tests
                 CLIProcessor processor = new CLIProcessor(s, form);
                 List<NotifierEventArgs> events = new List<NotifierEventArgs>();
                 processor.ProcessorNotification += events.Add;
+                Set(processor, "isRunning", true);
 
                 Call(processor, "VerifyEncoding", 2);
                 Assert.Equal(NotifierEventArgs.EventType.Error, events[0].Type);
                 Assert.Equal(xAnimeStrings.ErrorAudio, events[0].Message);
+                Assert.False(processor.IsRunning());
 
-                // With the file there, the chain moves on (video is off, so it stops there).
+                // With the file there, the chain moves on; video is off, so to the muxer (missing here).
                 File.WriteAllText("out.aac", "");
-                typeof(CLIProcessor).GetField("EncodingStepNumber", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(processor, 2);
+                Set(processor, "EncodingStepNumber", 2);
+                Set(processor, "isRunning", true);
                 Call(processor, "VerifyEncoding", 2);
-                Assert.Equal(3, Get<int>(processor, "EncodingStepNumber"));
-                Assert.Single(events);
+                Assert.Equal(5, Get<int>(processor, "EncodingStepNumber"));
+                Assert.Equal(xAnimeStrings.FileMissing + "MP4Box.exe", events[events.Count - 1].Message);
+                Assert.False(processor.IsRunning());
+            }
+        }
+
+        private static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(o, value);
+        }
+
+        [Fact]
+        public void AToolThatCannotStartEndsTheRun()
+        {
+            using (Form form = new Form())
+            {
+                IntPtr handle = form.Handle;
+                CLIProcessor processor = new CLIProcessor(Make("in.avs", 0, 0, "None"), form);
+                bool ended = false;
+                processor.EncodingFailedOrCanceled += delegate { ended = true; };
+                Set(processor, "isRunning", true);
+                File.WriteAllText("x264.exe", "not a program");
+                Call(processor, "LaunchNextExe", folder + "x264.exe", "", CLIEncoderType.X264);
+                Assert.True(PumpUntil(() => ended));
+                Assert.False(processor.IsRunning());
+            }
+        }
+
+        [Fact]
+        public void BatchEncodersWriteOemBatchEndByExitCodeAndStopUnwatched()
+        {
+            using (Form form = new Form())
+            {
+                Settings s = Make("in.avs", 0, 0, "None");
+                s.bePipe_tmp_bat = folder + "_bepipe.bat";
+                foreach (CLIEncoder encoder in new CLIEncoder[] { new CLIEncoderNero(s, form), new CLIEncoderEncAACPlus(s, form) })
+                {
+                    encoder.Stop();
+
+                    Call(encoder, "MakeBePipeBat", "\"C:\\Vidéos\\bepipe.exe\"");
+                    byte[] bat = File.ReadAllBytes("_bepipe.bat");
+                    Assert.Equal((byte)'@', bat[0]);
+                    // é in the Western OEM code pages (437, 850)
+                    Assert.Contains((byte)0x82, bat);
+
+                    List<NotifierEventArgs> events = new List<NotifierEventArgs>();
+                    encoder.EncoderNotification += events.Add;
+                    Process failed = Process.Start("/bin/sh", "-c \"exit 3\"");
+                    failed.WaitForExit();
+                    Set(encoder, "calcProc", failed);
+                    Call(encoder, "calcProc_Exited", failed, EventArgs.Empty);
+                    Assert.Equal(NotifierEventArgs.EventType.Error, events[events.Count - 1].Type);
+                    Assert.DoesNotContain(events, e => e.Type == NotifierEventArgs.EventType.Done);
+                }
             }
         }
 

@@ -37,18 +37,24 @@ namespace xAnime.Tests
                 Assert.Contains("BicubicResize(640,480)", script);
                 Assert.Contains(xAnimeStrings.FileMissing, DebugInfo(main));
                 Assert.Contains("bepipe.exe", DebugInfo(main));
-                Assert.True(Get<Button>(main, "buttonStop").Enabled);
-                Assert.False(Get<Button>(main, "buttonStart").Enabled);
+                // A missing tool ends the run with an error.
+                Assert.StartsWith(xAnimeStrings.ErrorEncoding + xAnimeStrings.FileMissing, Get<ToolStripStatusLabel>(main, "toolStripStatusLabel1").Text);
+                Assert.False(Get<Button>(main, "buttonStop").Enabled);
+                Assert.True(Get<Button>(main, "buttonStart").Enabled);
             }
         }
 
         [Fact]
         public void StopAndClosingEndTheRunningStep()
         {
-            File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data", "clip.avi"), "clip.avi");
-            Main main = StartOn(folder + "clip.avi", 2, 0);
+            // Without audio the chain goes straight to the video step, here a tool that waits.
+            File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data", "silent.avi"), "silent.avi");
+            File.WriteAllText("x264.exe", "#!/bin/sh\nexec sleep 30\n");
+            System.Diagnostics.Process.Start("chmod", "+x x264.exe").WaitForExit();
+            Main main = StartOn(folder + "silent.avi", 2, 0);
             Assert.Contains("TDeint()", File.ReadAllLines("video_input.avs"));
-            Assert.Contains("EnsureVBRMP3Sync", File.ReadAllLines("audio_input.avs"));
+            Assert.Contains("Notify : " + xAnimeStrings.EncodingVideo1pass, DebugInfo(main));
+            Assert.True(Get<Button>(main, "buttonStop").Enabled);
 
             Click(main, "buttonStop_Click");
             Assert.True(Get<Button>(main, "buttonStart").Enabled);

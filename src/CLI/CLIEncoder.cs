@@ -105,6 +105,9 @@ namespace xAnime.CLI
                         if (!File.Exists(cmdApp))
                         {
                                 ShowLogs(xAnimeStrings.FileMissing + cmdApp);
+                                // Nothing will run, so the run ends here as a failure.
+                                isRunning = false;
+                                Notifier.NotifyError(xAnimeStrings.FileMissing + Path.GetFileName(cmdApp));
                                 return false;
                         }
                         return true;
@@ -163,8 +166,6 @@ namespace xAnime.CLI
                         isStopping = false;
                         processCaller = new ProcessCaller(ParentFormForSynchro);
 
-                        // On a missing executable this returns with isRunning still true from
-                        // Start and no completion or failure event raised.
                         if(!CheckExeExistence(cmdApp))
                         {
                                 return;
@@ -198,9 +199,14 @@ namespace xAnime.CLI
                 protected void processCaller_Failed(object sender, System.Threading.ThreadExceptionEventArgs e)
                 {
                         isStopping = true;
+                        isRunning = false;
 
                         ShowLogOnLogFile(e.Exception.Message);
                         Notifier.NotifyAbortion(xAnimeStrings.ErrorEncoding);
+                        if (EncodingFailedOrCanceled != null)
+                        {
+                                EncodingFailedOrCanceled();
+                        }
                 }
 
                 /// <summary>

@@ -21,10 +21,6 @@ namespace xAnime.CLI
     {
         private Process calcProc;
 
-        /// <summary>
-        /// Kill raises this without a null check, so a handler must be attached before Stop is
-        /// called.
-        /// </summary>
         public override event EncodingFailedOrCanceledDelegate EncodingFailedOrCanceled;
         public event EncodingCompletedDelegate EncodingCompleted;
 
@@ -52,6 +48,7 @@ namespace xAnime.CLI
             if (!CheckExeExistence(CmdLine)) { return; }
 
 
+            if (calcProc != null) { calcProc.Dispose(); }
             calcProc = new Process();
             // Exited and the data callbacks are marshalled onto the parent form's thread, so
             // handlers may touch controls directly.
@@ -91,9 +88,14 @@ namespace xAnime.CLI
 
         private void calcProc_Exited(object sender, EventArgs e)
         {
-            // The handler is attached right before raising, so the event is never null at this
-            // call.
-            EncodingCompleted += CLIEncoderEncAacPlus_EncodingCompleted;
+            // A non-zero exit code is a failure. The handler is set right before raising, not
+            // added, so the event is never null at this call and is raised once.
+            if (calcProc.ExitCode != 0)
+            {
+                Notifier.NotifyError(xAnimeStrings.ErrorAudio);
+                return;
+            }
+            EncodingCompleted = CLIEncoderEncAacPlus_EncodingCompleted;
             EncodingCompleted();
         }
 
@@ -191,7 +193,7 @@ namespace xAnime.CLI
 
                     this.OutputReceived += null;
 
-                    this.EncodingCompleted += null;
+                    this.EncodingCompleted = null;
 
 
                     // BePipe 停止を試みる
@@ -200,9 +202,17 @@ namespace xAnime.CLI
                     {
                         if (p.ProcessName.ToLower() == "bepipe")
                         {
-                            p.Kill();
+                            // A bepipe that cannot be ended does not keep the batch running.
+                            try
+                            {
+                                p.Kill();
 
-                            p.WaitForExit(5000);
+                                p.WaitForExit(5000);
+                            }
+                            catch (Exception ex)
+                            {
+                                ShowLogOnLogFile(ex.Message);
+                            }
                         }
                     }
 
@@ -217,7 +227,7 @@ namespace xAnime.CLI
 
             isRunning = false;
             // This is raised even when no process was ever started.
-            EncodingFailedOrCanceled();
+            if (EncodingFailedOrCanceled != null) { EncodingFailedOrCanceled(); }
 
         }
 
@@ -232,8 +242,9 @@ namespace xAnime.CLI
 
 
         /// <summary>
-        /// Overwrites the batch file at oSettings.bePipe_tmp_bat in the system ANSI code page and
-        /// returns that path. The "@" prefixes keep the commands from being echoed.
+        /// Overwrites the batch file at oSettings.bePipe_tmp_bat in the OEM code page, the one the
+        /// command interpreter reads, and returns that path. The "@" prefixes keep the commands
+        /// from being echoed.
         /// </summary>
         private string MakeBePipeBat(string BePipeCmdLine)
         {
@@ -247,7 +258,7 @@ namespace xAnime.CLI
 
             string bePipeLog = oSettings.bePipe_tmp_bat;
 
-            System.IO.File.WriteAllLines(oSettings.bePipe_tmp_bat, s, Encoding.Default);
+            System.IO.File.WriteAllLines(oSettings.bePipe_tmp_bat, s, Encoding.GetEncoding(System.Globalization.CultureInfo.InstalledUICulture.TextInfo.OEMCodePage));
 
             return bePipeLog;
 

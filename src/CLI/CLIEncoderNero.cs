@@ -32,14 +32,15 @@ namespace xAnime.CLI
         }
 
         /// <summary>
-        /// Returns quietly when the executable is missing, so no process starts and neither
-        /// completion nor failure is raised.
+        /// When the executable is missing, no process starts and the failure is notified.
         /// </summary>
         private void AsyncExec(string CmdLine, string CmdParams)
         {
             if (!CheckExeExistence(CmdLine))
                 return;
 
+            if (calcProc != null)
+                calcProc.Dispose();
             calcProc = new Process();
             calcProc.SynchronizingObject = ParentFormForSynchro;
 
@@ -66,9 +67,14 @@ namespace xAnime.CLI
 
         void calcProc_Exited(object sender, EventArgs e)
         {
-            // The handler is added on every exit, so a second run of this instance raises
-            // completion once more per earlier run.
-            EncodingCompleted += new EncodingCompletedDelegate(CLIEncoderNero_EncodingCompleted);
+            // A non-zero exit code is a failure. The handler is set, not added, so a second run
+            // of this instance raises completion once.
+            if (calcProc.ExitCode != 0)
+            {
+                Notifier.NotifyError(xAnimeStrings.ErrorAudio);
+                return;
+            }
+            EncodingCompleted = new EncodingCompletedDelegate(CLIEncoderNero_EncodingCompleted);
             EncodingCompleted();
         }
 
@@ -141,7 +147,7 @@ namespace xAnime.CLI
                     // the exit handler.
                     calcProc.EnableRaisingEvents = false;
                     OutputReceived += null;
-                    EncodingCompleted += null;
+                    EncodingCompleted = null;
                     Process[] procs = Process.GetProcesses();
                     // Ends every process named bepipe on the machine, not just the one this job
                     // started, waiting up to 5 s for each.
@@ -149,8 +155,16 @@ namespace xAnime.CLI
                     {
                         if (p.ProcessName.ToLower() == "bepipe")
                         {
-                            p.Kill();
-                            p.WaitForExit(5000);
+                            // A bepipe that cannot be ended does not keep the batch running.
+                            try
+                            {
+                                p.Kill();
+                                p.WaitForExit(5000);
+                            }
+                            catch (Exception ex)
+                            {
+                                ShowLogOnLogFile(ex.Message);
+                            }
                         }
                     }
 
@@ -164,7 +178,8 @@ namespace xAnime.CLI
             // Runs even when no process was started or killing failed, so a stop always reports
             // failure or cancellation.
             isRunning = false;
-            EncodingFailedOrCanceled();
+            if (EncodingFailedOrCanceled != null)
+                EncodingFailedOrCanceled();
         }
 
         public override void Start()
@@ -187,9 +202,9 @@ namespace xAnime.CLI
             string[] saBatContents = (string[])alBatCmds.ToArray(typeof(string));
 
             string sBatFile = oSettings.bePipe_tmp_bat;
-            // Written in the system ANSI code page so the command interpreter reads non-ASCII
-            // paths the way it expects.
-            System.IO.File.WriteAllLines(sBatFile, saBatContents, Encoding.Default);
+            // Written in the OEM code page, the one the command interpreter reads batch files in,
+            // so non-ASCII paths survive.
+            System.IO.File.WriteAllLines(sBatFile, saBatContents, Encoding.GetEncoding(System.Globalization.CultureInfo.InstalledUICulture.TextInfo.OEMCodePage));
             return sBatFile;
         }
     }
