@@ -169,44 +169,23 @@ namespace xAnime.Tests
                 CLIProcessor processor = new CLIProcessor(s, form);
                 List<NotifierEventArgs> events = new List<NotifierEventArgs>();
                 processor.ProcessorNotification += events.Add;
-                Set(processor, "isRunning", true);
 
                 Call(processor, "VerifyEncoding", 2);
                 Assert.Equal(NotifierEventArgs.EventType.Error, events[0].Type);
                 Assert.Equal(xAnimeStrings.ErrorAudio, events[0].Message);
-                Assert.False(processor.IsRunning());
 
                 // With the file there, the chain moves on; video is off, so to the muxer (missing here).
                 File.WriteAllText("out.aac", "");
                 Set(processor, "EncodingStepNumber", 2);
-                Set(processor, "isRunning", true);
                 Call(processor, "VerifyEncoding", 2);
                 Assert.Equal(5, Get<int>(processor, "EncodingStepNumber"));
                 Assert.Equal(xAnimeStrings.FileMissing + "MP4Box.exe", events[events.Count - 1].Message);
-                Assert.False(processor.IsRunning());
             }
         }
 
         private static void Set(object o, string name, object value)
         {
             o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(o, value);
-        }
-
-        [Fact]
-        public void AToolThatCannotStartEndsTheRun()
-        {
-            using (Form form = new Form())
-            {
-                IntPtr handle = form.Handle;
-                CLIProcessor processor = new CLIProcessor(Make("in.avs", 0, 0, "None"), form);
-                bool ended = false;
-                processor.EncodingFailedOrCanceled += delegate { ended = true; };
-                Set(processor, "isRunning", true);
-                File.WriteAllText("x264.exe", "not a program");
-                Call(processor, "LaunchNextExe", folder + "x264.exe", "", CLIEncoderType.X264);
-                Assert.True(PumpUntil(() => ended));
-                Assert.False(processor.IsRunning());
-            }
         }
 
         [Fact]

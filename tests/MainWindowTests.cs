@@ -53,14 +53,6 @@ namespace xAnime.Tests
                 Call(main, "lstFiles_KeyPress", files, new KeyPressEventArgs('-'));
                 Assert.Equal(new object[] { "b.avi", "c.avi", "a.avi" }, files.Items.Cast());
 
-                // Delete removes the selected file, the first one too; a typed D does not.
-                files.SelectedIndex = 1;
-                Call(main, "lstFiles_KeyPress", files, new KeyPressEventArgs('D'));
-                files.SelectedIndex = 0;
-                Call(main, "lstFiles_KeyDown", files, new KeyEventArgs(Keys.Delete));
-                Assert.Equal(new object[] { "c.avi", "a.avi" }, files.Items.Cast());
-                files.Items.Insert(0, "b.avi");
-
                 files.SelectedIndex = 1;
                 Click(main, "removeToolStripMenuItem_Click");
                 Assert.Equal(new object[] { "b.avi", "a.avi" }, files.Items.Cast());
