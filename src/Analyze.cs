@@ -110,7 +110,7 @@ namespace xAnime
                 // Output names are fixed inside tempfolder, so tempfolder must end with a path
                 // separator; for example a folder of "C:\\tmp\\" gives "C:\\tmp\\out.mp4".
                 oSettings.tVideo.output = oSettings.tempfolder + "out";
-                if (oSettings.container == 1)
+                if (oSettings.container == AnimeUtility.MKV)
                 {
                     oSettings.tVideo.output = oSettings.tVideo.output + ".mkv";
                 }
@@ -388,7 +388,7 @@ namespace xAnime
             oSettings.tVideo.encode = true;
             oSettings.tVideo.source = oSettings.source;
             oSettings.tVideo.output = oSettings.tempfolder + "out";
-            if (oSettings.container == 1)
+            if (oSettings.container == AnimeUtility.MKV)
             {
                 oSettings.tVideo.output = oSettings.tVideo.output + ".mkv";
             }

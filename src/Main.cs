@@ -326,7 +326,7 @@ namespace xAnime
             bSettings.output = folders + Path.DirectorySeparatorChar + nameWithoutExt;
 
             // Add container properties
-            if (bSettings.container == 0)
+            if (bSettings.container == AnimeUtility.MP4)
             {
                 //container = MP4
                 bSettings.output = bSettings.output + ".mp4";
