@@ -78,7 +78,7 @@ namespace xAnime
                         if (analyse_avi(ref oSettings))
                         {
                             oSettings.bAnalyzed = true;
-                        };
+                        }
                         break;
                     }
                 case ".avs":

@@ -49,7 +49,7 @@ namespace xAnime
             // Setting cboGProfil.SelectedIndex to 0 fires cboGProfil_SelectedIndexChanged. That
             // handler refills the container list with MP4 and MKV and selects MKV. This line then
             // overrides it and selects MP4.
-            cboGContainer.SelectedIndex = 0; ;
+            cboGContainer.SelectedIndex = 0;
             cboVQuality.SelectedIndex = 0;
 
             // This overrides the "316" that the profile 0 handler has just written.
@@ -380,7 +380,7 @@ namespace xAnime
                 {
                     reader.MoveToElement();
  
-                    if (reader.Name.ToString().Equals("Profil")) {
+                    if (reader.Name.Equals("Profil")) {
                         // Read moves from the start tag to its text node. The value read next is
                         // that text, not an attribute.
                         reader.Read();
@@ -391,66 +391,66 @@ namespace xAnime
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Output")) {
+                    if (reader.Name.Equals("Output")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
                         cboGContainer.SelectedIndex = Convert.ToInt16(reader.Value);
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("TempFolder")) {
+                    if (reader.Name.Equals("TempFolder")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
-                        SetTempFolder(reader.Value.ToString());
+                        SetTempFolder(reader.Value);
 
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Video_Quality")) {
+                    if (reader.Name.Equals("Video_Quality")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
                         cboVQuality.SelectedIndex = Convert.ToInt16(reader.Value);
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Video_Bitrate")) {
+                    if (reader.Name.Equals("Video_Bitrate")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
                         txtVBitrate.Text = reader.Value;
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Audio_Bitrate")) {
+                    if (reader.Name.Equals("Audio_Bitrate")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
                         cboABitrate.SelectedIndex = Convert.ToInt16(reader.Value);
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Audio_Encoder")) {
+                    if (reader.Name.Equals("Audio_Encoder")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
                         cboAEncoder.SelectedIndex = Convert.ToInt16(reader.Value);
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Field_Operation")) {
+                    if (reader.Name.Equals("Field_Operation")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
                         cboFField.SelectedIndex = Convert.ToInt16(reader.Value);
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Resize")) {
+                    if (reader.Name.Equals("Resize")) {
                         reader.Read();
                         reader.MoveToNextAttribute();
                         cboFResize.Text = reader.Value;
  
                         needReset = true;
                     }
-                    if (reader.Name.ToString().Equals("Input")) {
+                    if (reader.Name.Equals("Input")) {
                         // Collects the text of every File_n child until the closing Input tag.
                         // Empty nodes such as the child start and end tags are skipped.
-                        while (!((reader.NodeType == XmlNodeType.EndElement) && (reader.Name.ToString().Equals("Input"))))
+                        while (!((reader.NodeType == XmlNodeType.EndElement) && (reader.Name.Equals("Input"))))
                         {   
 
                             if (!reader.Value.Length.Equals(0)) //Check for nodes that do not have values, we just skip these for now
@@ -605,7 +605,7 @@ namespace xAnime
                 {
                     reader.MoveToElement();
 
-                    if (reader.Name.ToString().Equals("Language"))
+                    if (reader.Name.Equals("Language"))
                     {
                         reader.Read();
                         reader.MoveToNextAttribute();
@@ -774,7 +774,7 @@ namespace xAnime
                 SetTempFolder(Path.GetTempPath());
             }
 
-            toolTip1.SetToolTip(buttonSetTempFolder, sTempFolder.ToString());
+            toolTip1.SetToolTip(buttonSetTempFolder, sTempFolder);
         }
 
         
@@ -1122,7 +1122,7 @@ namespace xAnime
                 sTempFolder += Path.DirectorySeparatorChar;
             }
 
-            toolTip1.SetToolTip(buttonSetTempFolder, sTempFolder.ToString());
+            toolTip1.SetToolTip(buttonSetTempFolder, sTempFolder);
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -1153,7 +1153,6 @@ namespace xAnime
             FieldInfo[] oToolPathsProperties = oToolPaths.GetType().GetFields();
             foreach (FieldInfo oProperty in oToolPathsProperties)
             {
-                t = "";
                 t = (string)oProperty.GetValue(oToolPaths);
                 s += t + " : ";
                 if (File.Exists(t))

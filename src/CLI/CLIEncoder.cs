@@ -229,15 +229,12 @@ namespace xAnime.CLI
                 protected virtual void processCaller_Completed(object sender, System.EventArgs e)
                 {
                         isRunning = false;
-                        string notification;
 
-                        string strExitMainFile = FileName + " " + xAnimeStrings.ProcessCompleted + " exit code : " + processCaller.ExitCode;
+                        string strExitStatus = FileName + " " + xAnimeStrings.ProcessCompleted + " exit code : " + processCaller.ExitCode;
                         if (processCaller.ExitCode == 0)
                         {
-                                string strExitStatus = FileName + " " + xAnimeStrings.ProcessCompleted + " exit code : " + processCaller.ExitCode;
                                 Notifier.Log(strExitStatus);
                                 
-                                notification = strExitStatus;
                                 Notifier.NotifyCompletion();
                         }
                         else
@@ -246,8 +243,7 @@ namespace xAnime.CLI
                                 // with no subscriber throws here.
                                 EncodingFailedOrCanceled();
                 		
-                                notification = strExitMainFile;
-                                Notifier.NotifyError(notification);
+                                Notifier.NotifyError(strExitStatus);
                         }
 
                         // Pumps pending window messages so the completion text shows before

@@ -256,11 +256,9 @@ namespace xAnime.CLI
 
             String[] s = (String[])lines.ToArray(typeof(String));
 
-            string bePipeLog = oSettings.bePipe_tmp_bat;
-
             System.IO.File.WriteAllLines(oSettings.bePipe_tmp_bat, s, Encoding.GetEncoding(System.Globalization.CultureInfo.InstalledUICulture.TextInfo.OEMCodePage));
 
-            return bePipeLog;
+            return oSettings.bePipe_tmp_bat;
 
         }
 
