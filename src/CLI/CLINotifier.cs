@@ -7,13 +7,13 @@ namespace xAnime.CLI
   /// </summary>
   public class CLINotifier
   {
-    raiseEventDelegate R;
+    raiseEventDelegate raiseEncoderCallbackMethod;
 
     event NotifierDelegate encoderCallback;
 
     public CLINotifier(raiseEventDelegate RaiseEncoderCallbackMethod)
     {
-      this.R = RaiseEncoderCallbackMethod;
+      this.raiseEncoderCallbackMethod = RaiseEncoderCallbackMethod;
     }
 
     NotifierDelegate EncoderCallback
@@ -105,9 +105,9 @@ namespace xAnime.CLI
     {
       // Without a delegate, events are dropped silently. The delegate runs synchronously on the
       // caller's thread.
-      if(R != null)
+      if(raiseEncoderCallbackMethod != null)
       {
-        R(e);
+        raiseEncoderCallbackMethod(e);
       }
     }
 
